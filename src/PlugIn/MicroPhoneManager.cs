@@ -1,0 +1,10 @@
+using System.Windows;
+
+namespace PlugIn_Harmony.DependDlls
+{
+    public class MicroPhoneManager
+    {
+        public MicroPhoneManager()
+        { }
+    }
+}
