@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using System.Windows;
 using IMCSubReader;
+using PlugIn_Harmony.DependDlls;
 
 namespace PlugIn_Harmony
 {
