@@ -30,45 +30,43 @@ namespace SystemManagementPlugin
             XElement contract = device.Root.Elements("Contract").FirstOrDefault(c => (string)c.Attribute("name") == contractName);
             if (commandName == "Get-Capability")
             {
-                response.Add(new XElement("Capability", contract == null ? "NotSupported" : "Supported"));
-                return response.ToString(SaveOptions.DisableFormatting);
+                return Answer(response, new XElement("Capability", contract == null ? "NotSupported" : "Supported"));
             }
 
             XElement state = contract?.Elements().FirstOrDefault(e => (string)e.Attribute("get") == commandName || (string)e.Attribute("set") == commandName);
             if (state == null)
-                return Error(response, "unknown command");
+                return Answer(response, new XElement("Error", "unknown command"));
 
             if ((string)state.Attribute("set") == commandName)
             {
                 string parameter = command.Element("Parameter").Value;
                 XElement[] settings = parameter.Length == 0 ? new XElement[0] : XElement.Parse(parameter).Descendants("Setting").ToArray();
                 if (settings.Length == 0)
-                    return Error(response, "no Setting in the parameter");
+                    return Answer(response, new XElement("Error", "no Setting in the parameter"));
 
                 foreach (XElement setting in settings)
                 {
                     XElement stored = state.Descendants("Setting").FirstOrDefault(s => (string)s.Attribute("key") == (string)setting.Attribute("key")
                         && (string)s.Parent.Attribute("Location") == (string)setting.Parent.Attribute("Location"));
                     if (stored == null)
-                        return Error(response, "unknown setting " + (string)setting.Attribute("key"));
+                        return Answer(response, new XElement("Error", "unknown setting " + (string)setting.Attribute("key")));
                     stored.Value = setting.Value;
                 }
                 device.Save(devicePath);
             }
 
-            response.Add(new XElement(state.Name, state.Elements()));
-            return response.ToString(SaveOptions.DisableFormatting);
+            return Answer(response, new XElement(state.Name, state.Elements()));
         }
 
         /// <summary>
-        /// The error answer; nothing is stored.
+        /// The answer: the response holding its content, as one line of XML.
         /// </summary>
         /// <param name="response"></param>
-        /// <param name="message"></param>
+        /// <param name="content"></param>
         /// <returns></returns>
-        private static string Error(XElement response, string message)
+        private static string Answer(XElement response, XElement content)
         {
-            response.Add(new XElement("Error", message));
+            response.Add(content);
             return response.ToString(SaveOptions.DisableFormatting);
         }
     }
