@@ -28,7 +28,7 @@ namespace PlugIn_Harmony.DependDlls
             ThinkTouchPadSupport.Reset();
             Process.Start(cmdProcessPath, "Support");
 
-            if (ThinkTouchPadSupport.WaitOne())
+            if (ThinkTouchPadSupport.WaitOne(5000))
             {
                 MemoryMappedFile memTouchSupport = MemoryMappedFile.OpenExisting("TouchpadSupportState");
                 using (MemoryMappedViewStream stream = memTouchSupport.CreateViewStream())
@@ -57,7 +57,7 @@ namespace PlugIn_Harmony.DependDlls
             ThinkTouchPad.Reset();
             Process.Start(cmdProcessPath, "State");
 
-            if (ThinkTouchPad.WaitOne())
+            if (ThinkTouchPad.WaitOne(5000))
             {
                 MemoryMappedFile memTouch = MemoryMappedFile.OpenExisting("TouchpadState");
                 using (MemoryMappedViewStream stream = memTouch.CreateViewStream())

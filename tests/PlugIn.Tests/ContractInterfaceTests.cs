@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using PlugIn_Harmony;
 using PluginsContract;
@@ -79,6 +80,20 @@ namespace PlugIn_Harmony.Tests
             Assert.Equal("False", Setting(contract_.GetTouchPadStatusEx(), "TouchPadEnabled"));
             contract_.SetTouchPadStatusEx(1);
             Assert.Equal("True", Setting(contract_.GetTouchPadStatusEx(), "TouchPadEnabled"));
+
+            // On a "think" machine a helper that never signals must not hang the queries.
+            string brand = GlobalVar.machineTypeBrand_;
+            GlobalVar.machineTypeBrand_ = "think";
+            try
+            {
+                Task support = Task.Run(() => contract_.IsSupportTouchPadEx());
+                Task status = Task.Run(() => contract_.GetTouchPadStatusEx());
+                Assert.True(Task.WaitAll(new[] { support, status }, 30000));
+            }
+            finally
+            {
+                GlobalVar.machineTypeBrand_ = brand;
+            }
         }
 
         [Fact]
